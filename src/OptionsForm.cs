@@ -34,6 +34,7 @@ namespace go1984 {
         private RadioButton DefaultradioButton;
         private RadioButton BigradioButton;
         private RadioButton MiddleradioButton;
+        private Button browseButton;
         protected override void Dispose(bool disposing) {
             if(disposing && components!=null) {
                 components.Dispose();
@@ -46,6 +47,7 @@ namespace go1984 {
             this.cancelButton = new System.Windows.Forms.Button();
             this.applyButton = new System.Windows.Forms.Button();
             this.rssGroupBox = new System.Windows.Forms.GroupBox();
+            this.browseButton = new System.Windows.Forms.Button();
             this.PathTextBox = new System.Windows.Forms.TextBox();
             this.PathImageLabel = new System.Windows.Forms.Label();
             this.PasswordtextBox = new System.Windows.Forms.TextBox();
@@ -87,6 +89,7 @@ namespace go1984 {
             resources.ApplyResources(this.applyButton,"applyButton");
             this.applyButton.Name = "applyButton";
             this.applyButton.Click+=new System.EventHandler(this.btnApply_Click);
+            this.rssGroupBox.Controls.Add(this.browseButton);
             this.rssGroupBox.Controls.Add(this.PathTextBox);
             this.rssGroupBox.Controls.Add(this.PathImageLabel);
             this.rssGroupBox.Controls.Add(this.PasswordtextBox);
@@ -100,6 +103,9 @@ namespace go1984 {
             resources.ApplyResources(this.rssGroupBox, "rssGroupBox");
             this.rssGroupBox.Name = "rssGroupBox";
             this.rssGroupBox.TabStop = false;
+            resources.ApplyResources(this.browseButton, "browseButton");
+            this.browseButton.Name = "browseButton";
+            this.browseButton.Click+=new System.EventHandler(this.browseButton_Click);
             resources.ApplyResources(this.PathTextBox, "PathTextBox");
             this.PathTextBox.Name = "PathTextBox";
             this.PathTextBox.TextChanged+=new System.EventHandler(this.PathTextBox_TextChanged);
