@@ -333,9 +333,7 @@ namespace go1984 {
                             MessageBoxButtons.OK,MessageBoxIcon.Warning);
         }
         private void browseButton_Click(object sender,EventArgs e) {
-            DialogResult result;
-            result=backgroundImageFolderBrowser.ShowDialog();
-            if(result==DialogResult.OK) {
+            if(backgroundImageFolderBrowser.ShowDialog()==DialogResult.OK) {
                 // Setting the text already raises PathTextBox_TextChanged. The call below
                 // recomputes the same state.
                 PathTextBox.Text=backgroundImageFolderBrowser.SelectedPath;
